@@ -45,34 +45,24 @@ namespace bghelper.Tests
         private static void Click(object form) => Call(Get(form, "Button1"), "OnClick", EventArgs.Empty);
         private static int Starts() => File.Exists(LogFile) ? File.ReadAllLines(LogFile).Length : 0;
 
-        private static readonly AutoResetEvent Worked = new AutoResetEvent(false);
-
         private static void WaitUntil(Func<bool> done)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done())
             {
                 Assert.True(clock.Elapsed < TimeSpan.FromSeconds(20), "timed out");
+                Application.DoEvents();
                 Thread.Sleep(20);
             }
         }
 
-        /// <summary>
-        /// Waits for the stand-in emulator to start, ends it and waits for the launch to return.
-        /// The launch works the window from its own thread, so the window's messages are pumped
-        /// only once that work is done: Mono's X11 layer can crash when both threads use it.
-        /// </summary>
+        /// <summary>Waits for the stand-in emulator to start, ends it and waits for the launch to return.</summary>
         private static void EndLaunch(Form1 form)
         {
             WaitUntil(() => File.Exists(PidFile) && File.ReadAllText(PidFile).EndsWith("\n"));
             Process.GetProcessById(int.Parse(File.ReadAllText(PidFile).Trim())).Kill();
             File.Delete(PidFile);
-            Assert.True(Worked.WaitOne(TimeSpan.FromSeconds(20)), "the launch did not return");
-            WaitUntil(() =>
-            {
-                Application.DoEvents();
-                return !Worker(form).IsBusy;
-            });
+            WaitUntil(() => !Worker(form).IsBusy);
         }
 
         /// <summary>
@@ -91,7 +81,6 @@ namespace bghelper.Tests
                 try
                 {
                     Form1 form = Form1;
-                    Worker(form).DoWork += (sender, e) => Worked.Set();
                     try
                     {
                         test(form);
@@ -140,7 +129,9 @@ namespace bghelper.Tests
         [Fact]
         public void Language_OtherThanSwedish_ShowsEnglishTextsAndForm2Help() => OnUiThread(form =>
         {
-            form.Show();
+            // Load is raised alone: showing the form would launch too, and the launch focuses a
+            // shown form from its worker thread, which can crash Mono's X11 layer.
+            Call(form, "OnLoad", EventArgs.Empty);
             Assert.Equal("Open the game", ((Button)Get(form, "Button1")).Text);
             Assert.Equal("gammon help", form.Text);
             Assert.Equal("VICE is already open?", Get(typeof(Form1), "ao"));
