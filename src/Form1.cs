@@ -210,12 +210,16 @@ namespace bghelper
         {
             // Waits for the sound to finish before the window is raised.
             My.MyProject.Computer.Audio.Play("vice\\bghelper.wav", AudioPlayMode.WaitToComplete);
-            Focus();
-            BringToFront();
-            // Minimizing and then restoring pushes the window to the foreground.
-            WindowState = FormWindowState.Minimized;
-            WindowState = FormWindowState.Normal;
-            Update();
+            // The window is worked only on the thread that made it.
+            Invoke(new MethodInvoker(() =>
+            {
+                Focus();
+                BringToFront();
+                // Minimizing and then restoring pushes the window to the foreground.
+                WindowState = FormWindowState.Minimized;
+                WindowState = FormWindowState.Normal;
+                Update();
+            }));
             My.MyProject.Computer.Audio.Play("vice\\bghelper.wav");
             // Blocks with no timeout until the emulator exits, so the worker stays busy for the
             // whole session.
@@ -225,7 +229,7 @@ namespace bghelper
                 // Recording the file after exit keeps the timer from relaunching for a save
                 // already seen. The window minimizes only if this read succeeds.
                 last = My.MyProject.Computer.FileSystem.ReadAllText("vice\\BGAMMONSAVED");
-                WindowState = FormWindowState.Minimized;
+                Invoke(new MethodInvoker(() => WindowState = FormWindowState.Minimized));
             }
             catch (System.Exception ex)
             {

@@ -81,6 +81,8 @@ namespace bghelper.Tests
                 try
                 {
                     Form1 form = Form1;
+                    // A form that launches has been shown, so it has its window.
+                    _ = form.Handle;
                     try
                     {
                         test(form);
@@ -129,8 +131,7 @@ namespace bghelper.Tests
         [Fact]
         public void Language_OtherThanSwedish_ShowsEnglishTextsAndForm2Help() => OnUiThread(form =>
         {
-            // Load is raised alone: showing the form would launch too, and the launch focuses a
-            // shown form from its worker thread, which can crash Mono's X11 layer.
+            // Load is raised alone: showing the form would launch too.
             Call(form, "OnLoad", EventArgs.Empty);
             Assert.Equal("Open the game", ((Button)Get(form, "Button1")).Text);
             Assert.Equal("gammon help", form.Text);
@@ -142,6 +143,8 @@ namespace bghelper.Tests
         [Fact]
         public void Launch_RunsTheGameThenRecordsTheSaveAndMinimizes() => OnUiThread(form =>
         {
+            // The launch must work the window only on the thread that made it.
+            Control.CheckForIllegalCrossThreadCalls = true;
             int before = Starts();
             form.go();
             WaitUntil(() => Starts() == before + 1);
