@@ -109,6 +109,8 @@ namespace bghelper.Tests
         private static BlockingCollection<Action> StartUiThread()
         {
             BlockingCollection<Action> tests = new BlockingCollection<Action>();
+            // A launch must work the window only on the thread that made it.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Thread thread = new Thread(() =>
             {
                 foreach (Action test in tests.GetConsumingEnumerable())
@@ -143,8 +145,6 @@ namespace bghelper.Tests
         [Fact]
         public void Launch_RunsTheGameThenRecordsTheSaveAndMinimizes() => OnUiThread(form =>
         {
-            // The launch must work the window only on the thread that made it.
-            Control.CheckForIllegalCrossThreadCalls = true;
             int before = Starts();
             form.go();
             WaitUntil(() => Starts() == before + 1);
