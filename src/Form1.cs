@@ -37,7 +37,7 @@ namespace bghelper
         /// Shown when the button is pressed while the emulator still runs. Form1_Load swaps in
         /// English.
         /// </summary>
-        private static string ao = "VICE är väl redan öppet?";
+        private static string alreadyOpenMessage = "VICE är väl redan öppet?";
 
         public Form1()
         {
@@ -201,7 +201,7 @@ namespace bghelper
         private void Button1_Click(object sender, System.EventArgs e)
         {
             if (BackgroundWorker1.IsBusy)
-                Interaction.MsgBox(ao, MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox(alreadyOpenMessage, MsgBoxStyle.OkOnly, null);
             else
                 go();
         }
@@ -246,7 +246,7 @@ namespace bghelper
             {
                 Button1.Text = "Open the game";
                 Text = "gammon help";
-                ao = "VICE is already open?";
+                alreadyOpenMessage = "VICE is already open?";
                 // Reading this creates the shared Form2 instance and copies its help text without
                 // showing it.
                 RichTextBox1.Text = My.MyProject.Forms.Form2.RichTextBox1.Text;

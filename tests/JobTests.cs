@@ -137,7 +137,7 @@ namespace bghelper.Tests
             Call(form, "OnLoad", EventArgs.Empty);
             Assert.Equal("Open the game", ((Button)Get(form, "Button1")).Text);
             Assert.Equal("gammon help", form.Text);
-            Assert.Equal("VICE is already open?", Get(typeof(Form1), "ao"));
+            Assert.Equal("VICE is already open?", Get(typeof(Form1), "alreadyOpenMessage"));
             string help = new ComponentResourceManager(typeof(Form2)).GetString("RichTextBox1.Text");
             Assert.Equal(help, ((RichTextBox)Get(form, "RichTextBox1")).Text);
         });
