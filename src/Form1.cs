@@ -223,7 +223,7 @@ namespace bghelper
             My.MyProject.Computer.Audio.Play("vice\\bghelper.wav");
             // Blocks with no timeout until the emulator exits, so the worker stays busy for the
             // whole session.
-            Interaction.Shell("vice\\xvic.exe vice\\boraygammon.prg", AppWinStyle.NormalFocus, true, -1);
+            Interaction.Shell("vice\\xvic.exe vice\\boraygammon.prg", AppWinStyle.NormalFocus, true, Timeout.Infinite);
             try
             {
                 // Recording the file after exit keeps the timer from relaunching for a save
