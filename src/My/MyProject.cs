@@ -68,7 +68,7 @@ namespace bghelper.My
                 }
                 set
                 {
-                    if ((object?)value == (object?)m_Form1)
+                    if (value == m_Form1)
                         return;
                     if (value is not null)
                         throw new ArgumentException("Property can only be set to Nothing");
@@ -85,7 +85,7 @@ namespace bghelper.My
                 }
                 set
                 {
-                    if ((object?)value == (object?)m_Form2)
+                    if (value == m_Form2)
                         return;
                     if (value is not null)
                         throw new ArgumentException("Property can only be set to Nothing");
@@ -334,7 +334,7 @@ namespace bghelper.My
             }
         }
 
-        private static MySettings defaultInstance = (MySettings)(object)System.Configuration.SettingsBase.Synchronized(new MySettings());
+        private static MySettings defaultInstance = (MySettings)System.Configuration.SettingsBase.Synchronized(new MySettings());
     }
 
     [HideModuleName()]
